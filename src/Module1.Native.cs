@@ -7,7 +7,7 @@ internal unsafe partial class Module1
     // The functions that src/Module1.cs calls. A control block holds at +0 an object kept apart
     // from it (0 when the object is stored in the block), at +4 the use count and at +8 the weak
     // count; the owners together hold one weak reference.
-    internal static void clz(uint block)
+    internal static void DecrementUseCount(uint block)
     {
         if (Interlocked.Decrement(ref *(int*)((int)block + 4)) == 0)
         {
@@ -22,7 +22,7 @@ internal unsafe partial class Module1
             }
         }
     }
-    internal static void gcf(std.akq* self)
+    internal static void ReleaseWeak(std.akq* self)
     {
         int refCount = *(int*)((IntPtr)self + 4);
         if (refCount != 0 && Interlocked.Decrement(ref *(int*)(refCount + 8)) == 0)
@@ -30,15 +30,15 @@ internal unsafe partial class Module1
             free((void*)refCount);
         }
     }
-    internal static void gfr(std.adp* self)
+    internal static void ReleaseWeak(std.adp* self)
     {
-        gcf(unchecked((std.akq*)(void*)self));
+        ReleaseWeak(unchecked((std.akq*)(void*)self));
     }
     /// <summary>
     /// Copy: the other block's use count goes up, then self's old block is released and self
     /// takes the other's two words.
     /// </summary>
-    internal static void gbb(std.mq* self, std.mq* _Other)
+    internal static void CopyConstructFrom(std.mq* self, std.mq* _Other)
     {
         int refCount = *(int*)((IntPtr)_Other + 4);
         if (refCount != 0)
@@ -47,57 +47,57 @@ internal unsafe partial class Module1
         }
         Reset(self, (bp_titancpp.NervCallback*)(*(int*)_Other), (std._Ref_count_base*)refCount);
     }
-    internal static void gbp(std.ln* self, std.adq* _Other)
+    internal static void CopyConstructFrom(std.ln* self, std.adq* _Other)
     {
-        gbb(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
+        CopyConstructFrom(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
     }
-    internal static void ggn(std.adq* self, std.adq* _Other)
+    internal static void CopyConstructFrom(std.adq* self, std.adq* _Other)
     {
-        gbb(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
+        CopyConstructFrom(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
     }
-    internal static void ggq(std.aji* self, std.aji* _Other)
+    internal static void CopyConstructFrom(std.aji* self, std.aji* _Other)
     {
-        gbb(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
+        CopyConstructFrom(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
     }
-    internal static void ggu(std.als* self, std.als* _Other)
+    internal static void CopyConstructFrom(std.als* self, std.als* _Other)
     {
-        gbb(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
+        CopyConstructFrom(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
     }
-    internal static void ghv(std.lm* self, std.adp* _Other)
+    internal static void CopyConstructFrom(std.lm* self, std.adp* _Other)
     {
-        gbb(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
+        CopyConstructFrom(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
     }
-    internal static void ghx(std.aji* self, std.adp* _Other)
+    internal static void CopyConstructFrom(std.aji* self, std.adp* _Other)
     {
         // The copy then points at the nerv.NervTask part, 4 bytes in; null stays null.
-        gbb(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
+        CopyConstructFrom(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
         if (*(int*)self != 0)
         {
             *(int*)self += 4;
         }
     }
     /// <summary>
-    /// Weak store: the new block's weak count goes up, self's old block lets go as in gcf.
+    /// Weak store: the new block's weak count goes up, self's old block lets go as in ReleaseWeak.
     /// </summary>
-    internal static void fvw(std.adp* self, int _Ptr, int _Rep)
+    internal static void ResetWeak(std.adp* self, int _Ptr, int _Rep)
     {
         if (_Rep != 0)
         {
             Interlocked.Increment(ref *(int*)(_Rep + 8));
         }
-        gfr(self);
+        ReleaseWeak(self);
         *(int*)((IntPtr)self + 4) = _Rep;
         *(int*)self = _Ptr;
     }
-    internal static void gcz(std.akq* self, titancpp.NervRequestBuilderImpl* _Ptr, std._Ref_count_base* _Rep)
+    internal static void ResetWeak(std.akq* self, titancpp.NervRequestBuilderImpl* _Ptr, std._Ref_count_base* _Rep)
     {
-        fvw(unchecked((std.adp*)(void*)self), (int)_Ptr, (int)_Rep);
+        ResetWeak(unchecked((std.adp*)(void*)self), (int)_Ptr, (int)_Rep);
     }
     /// <summary>
     /// Lock: while the use count is not 0 it goes up and self takes the pair. An expired block
     /// leaves self as it was, and throws bad_weak_ptr when _Throw is true.
     /// </summary>
-    internal static void gca(std.akq* self, int _Ptr, int _Rep, [MarshalAs(UnmanagedType.U1)] bool _Throw)
+    internal static void LockWeak(std.akq* self, int _Ptr, int _Rep, [MarshalAs(UnmanagedType.U1)] bool _Throw)
     {
         int count = _Rep != 0 ? *(int*)(_Rep + 4) : 0;
         while (count != 0)
@@ -115,13 +115,13 @@ internal unsafe partial class Module1
             throw new InvalidOperationException("bad_weak_ptr");
         }
     }
-    internal static void giy(std.adp* self, int _Ptr, int _Rep, [MarshalAs(UnmanagedType.U1)] bool _Throw)
+    internal static void LockWeak(std.adp* self, int _Ptr, int _Rep, [MarshalAs(UnmanagedType.U1)] bool _Throw)
     {
-        gca(unchecked((std.akq*)(void*)self), _Ptr, _Rep, _Throw);
+        LockWeak(unchecked((std.akq*)(void*)self), _Ptr, _Rep, _Throw);
     }
-    internal static void giz(std.zu* self, int _Ptr, int _Rep, [MarshalAs(UnmanagedType.U1)] bool _Throw)
+    internal static void LockWeak(std.zu* self, int _Ptr, int _Rep, [MarshalAs(UnmanagedType.U1)] bool _Throw)
     {
-        gca(unchecked((std.akq*)(void*)self), _Ptr, _Rep, _Throw);
+        LockWeak(unchecked((std.akq*)(void*)self), _Ptr, _Rep, _Throw);
     }
     /// <summary>
     /// std::hash of an int: FNV-1a over its 4 bytes, low byte first.
@@ -139,7 +139,7 @@ internal unsafe partial class Module1
     /// Walks the key's bucket from its low node to its high node. result gets the node holding
     /// the key, else the head (the end).
     /// </summary>
-    internal static void gga(std.mo* self, std.qb* result, int* _Keyval)
+    internal static void FindNode(std.mo* self, std.qb* result, int* _Keyval)
     {
         uint bucket = HashKey(*_Keyval) & (uint)(*(int*)((IntPtr)self + 24));
         int head = *(int*)((IntPtr)self + 4);
@@ -159,15 +159,15 @@ internal unsafe partial class Module1
         }
         *(int*)result = head;
     }
-    internal static void gii(std.mm* self, std.qb* result, int* _Keyval)
+    internal static void FindNode(std.mm* self, std.qb* result, int* _Keyval)
     {
-        gga(unchecked((std.mo*)(void*)self), result, _Keyval);
+        FindNode(unchecked((std.mo*)(void*)self), result, _Keyval);
     }
     /// <summary>
     /// Copy-assign: self's nodes go, then right's are copied in list order into new nodes, each
     /// placed in its bucket of self's own bucket array.
     /// </summary>
-    internal static void gaw(std.mo* self, std.mo* _Right)
+    internal static void CopyAssign(std.mo* self, std.mo* _Right)
     {
         int head = *(int*)((IntPtr)self + 4);
         for (int node = *(int*)head; node != head;)
@@ -203,7 +203,7 @@ internal unsafe partial class Module1
         for (int node = *(int*)rightHead; node != rightHead; node = *(int*)node)
         {
             int copy = (int)malloc(20);
-            gde((std.mn*)(copy + 8), (std.mn*)(node + 8));
+            CopyValue((std.mn*)(copy + 8), (std.mn*)(node + 8));
             *(int*)copy = head;
             *(int*)(copy + 4) = *(int*)(head + 4);
             *(int*)(*(int*)(head + 4)) = copy;
@@ -216,7 +216,7 @@ internal unsafe partial class Module1
             *(int*)BucketHigh(self, bucket) = copy;
         }
     }
-    internal static void gde(std.mn* self, std.mn* _Other)
+    internal static void CopyValue(std.mn* self, std.mn* _Other)
     {
         // The key, then the pair as a copy (its use count goes up).
         *(int*)self = *(int*)_Other;

@@ -9,10 +9,10 @@ internal unsafe partial class Module1
 {
     internal static std.mo* AssignHashTable(std.mo* self, std.mo* _Right)
     {
-        // Assigning a table to itself returns at once without calling gaw.
+        // Assigning a table to itself returns at once without calling CopyAssign.
         if ((IntPtr)self != (IntPtr)_Right)
         {
-            gaw(self, _Right);
+            CopyAssign(self, _Right);
         }
         return self;
     }
@@ -32,7 +32,7 @@ internal unsafe partial class Module1
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        gbb(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
+        CopyConstructFrom(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
         return self;
     }
     internal static void Swap(std.mq* self, std.mq* _Right)
@@ -57,14 +57,14 @@ internal unsafe partial class Module1
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        gbp(unchecked((std.ln*)(void*)self), unchecked((std.adq*)(void*)_Other));
+        CopyConstructFrom(unchecked((std.ln*)(void*)self), unchecked((std.adq*)(void*)_Other));
         return self;
     }
     internal static std.ako* ConstructFromWeak(std.ako* self, std.akr* _Other, [MarshalAs(UnmanagedType.U1)] bool _Throw)
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        gca(unchecked((std.akq*)(void*)self), *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
+        LockWeak(unchecked((std.akq*)(void*)self), *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
         return self;
     }
     internal static void SwapPointers(bp_titancpp.NervCallback** _Left, bp_titancpp.NervCallback** _Right)
@@ -109,13 +109,13 @@ internal unsafe partial class Module1
     }
     internal static void Reset(std.mq* self, bp_titancpp.NervCallback* _Other_ptr, std._Ref_count_base* _Other_rep)
     {
-        // The old control block is handed to clz before the new words are stored. Storing first
-        // would overwrite the only copy of the old block. A zero control word means nothing is
-        // held, so clz is skipped.
+        // The old control block is handed to DecrementUseCount before the new words are stored.
+        // Storing first would overwrite the only copy of the old block. A zero control word means
+        // nothing is held, so DecrementUseCount is skipped.
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
         *(int*)((IntPtr)self + 4) = (int)_Other_rep;
         *(int*)self = (int)_Other_ptr;
@@ -129,16 +129,16 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
         *(int*)((IntPtr)self + 4) = (int)_Rx;
         *(int*)self = (int)_Px;
-        // A null object has no slot at offset 4, so gcz is skipped and the pair is simply stored.
+        // A null object has no slot at offset 4, so ResetWeak is skipped and the pair is simply stored.
         if (_Px != null)
         {
-            // This runs after both words are stored, so gcz sees the same pointer and control
+            // This runs after both words are stored, so ResetWeak sees the same pointer and control
             // block this owner now holds.
-            gcz(unchecked((std.akq*)(void*)((IntPtr)_Px + 4)), _Px, _Rx);
+            ResetWeak(unchecked((std.akq*)(void*)((IntPtr)_Px + 4)), _Px, _Rx);
         }
     }
     internal static std.ako* Forward(std.ako* _Arg)
@@ -155,11 +155,11 @@ internal unsafe partial class Module1
         return self;
     }
     /// <summary>
-    /// Unlike the overload that returns self, this one does not zero self before calling gca.
+    /// Unlike the overload that returns self, this one does not zero self before calling LockWeak.
     /// </summary>
     internal static void ConstructFromWeak(std.akq* self, std.akq* _Other, [MarshalAs(UnmanagedType.U1)] bool _Throw)
     {
-        gca(self, *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
+        LockWeak(self, *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
     }
     internal static bp_titancpp.NervCallback** Forward(bp_titancpp.NervCallback** _Arg)
     {
@@ -170,15 +170,15 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
         *(int*)((IntPtr)self + 4) = (int)_Other_rep;
         *(int*)self = (int)_Other_ptr;
     }
     internal static void ReleaseWeak(std.akp* self)
     {
-        // The weak pair is passed to gcf through the akq view of the same two words.
-        gcf(unchecked((std.akq*)(void*)self));
+        // The weak pair is passed to ReleaseWeak through the akq view of the same two words.
+        ReleaseWeak(unchecked((std.akq*)(void*)self));
     }
     internal static std.akp* InitEmpty(std.akp* self)
     {
@@ -188,7 +188,7 @@ internal unsafe partial class Module1
     }
     internal static void ReleaseWeak(std.akr* self)
     {
-        gcf(unchecked((std.akq*)(void*)self));
+        ReleaseWeak(unchecked((std.akq*)(void*)self));
     }
     internal static std.akr* InitEmpty(std.akr* self)
     {
@@ -203,7 +203,7 @@ internal unsafe partial class Module1
     {
         if (_Ptr != null)
         {
-            gcz(unchecked((std.akq*)(void*)((IntPtr)_Ptr + 4)), _Ptr, _Refptr);
+            ResetWeak(unchecked((std.akq*)(void*)((IntPtr)_Ptr + 4)), _Ptr, _Refptr);
         }
     }
     internal static std.mn* ForwardNode(std.mn* _Arg)
@@ -242,18 +242,18 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
         *(int*)((IntPtr)self + 4) = (int)_Rx;
         *(int*)self = (int)_Px;
     }
     /// <summary>
-    /// Hands the slot _Es and the pair to gcz. Unlike EnableShared, this makes no null check on
-    /// _Ptr.
+    /// Hands the slot _Es and the pair to ResetWeak. Unlike EnableShared, this makes no null check
+    /// on _Ptr.
     /// </summary>
     internal static void SetWeakThis(titancpp.NervRequestBuilderImpl* _Ptr, std.akp* _Es, std._Ref_count_base* _Refptr)
     {
-        gcz(unchecked((std.akq*)(void*)_Es), _Ptr, _Refptr);
+        ResetWeak(unchecked((std.akq*)(void*)_Es), _Ptr, _Refptr);
     }
     internal static std.adh* Forward(std.adh* _Arg)
     {
@@ -275,11 +275,11 @@ internal unsafe partial class Module1
         std.mn* node = _Ptr;
         bool constructed = false;
 
-        // If gde throws, constructed stays false and the node memory is released before the
+        // If CopyValue throws, constructed stays false and the node memory is released before the
         // exception continues. On success nothing is freed and the caller keeps the node.
         try
         {
-            gde(_Ptr, value);
+            CopyValue(_Ptr, value);
             constructed = true;
         }
         finally
@@ -292,7 +292,7 @@ internal unsafe partial class Module1
     }
     internal static void ConstructNode(std.qy* _Al, std.mn* _Ptr, std.mn* value)
     {
-        // Same rule as the qt overload: null does nothing, and a throwing gde frees the node.
+        // Same rule as the qt overload: null does nothing, and a throwing CopyValue frees the node.
         if (_Ptr == null)
         {
             return;
@@ -302,7 +302,7 @@ internal unsafe partial class Module1
 
         try
         {
-            gde(_Ptr, value);
+            CopyValue(_Ptr, value);
             constructed = true;
         }
         finally
@@ -315,7 +315,7 @@ internal unsafe partial class Module1
     }
     internal static void ConstructNodeValue(std.qy* allocator, std.mn* _Ptr, std.mn* value)
     {
-        // Same rule again: the node is freed only when gde fails.
+        // Same rule again: the node is freed only when CopyValue fails.
         if (_Ptr == null)
         {
             return;
@@ -325,7 +325,7 @@ internal unsafe partial class Module1
 
         try
         {
-            gde(_Ptr, value);
+            CopyValue(_Ptr, value);
             constructed = true;
         }
         finally
@@ -353,7 +353,7 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
     }
     internal static void Release(std.alm* self)
@@ -361,13 +361,13 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
     }
     internal static void ReleaseWeak(std.aln* self)
     {
-        // The weak pair is passed to gfr through the adp view of the same two words.
-        gfr(unchecked((std.adp*)(void*)self));
+        // The weak pair is passed to ReleaseWeak through the adp view of the same two words.
+        ReleaseWeak(unchecked((std.adp*)(void*)self));
     }
     [return: MarshalAs(UnmanagedType.U1)] internal static bool HasValue(std.adg* self)
     {
@@ -389,7 +389,7 @@ internal unsafe partial class Module1
     }
     internal static void ReleaseWeak(std.ajf* self)
     {
-        gfr(unchecked((std.adp*)(void*)self));
+        ReleaseWeak(unchecked((std.adp*)(void*)self));
     }
     internal static std.ajf* InitEmpty(std.ajf* self)
     {
@@ -401,8 +401,8 @@ internal unsafe partial class Module1
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        // The target is zeroed before ggn, as in the other copies.
-        ggn(unchecked((std.adq*)(void*)self), unchecked((std.adq*)(void*)_Other));
+        // The target is zeroed before CopyConstructFrom, as in the other copies.
+        CopyConstructFrom(unchecked((std.adq*)(void*)self), unchecked((std.adq*)(void*)_Other));
         return self;
     }
     internal static bp_titancpp.NervCallback* GetPointer(std.me* self)
@@ -414,7 +414,7 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
     }
     [return: MarshalAs(UnmanagedType.U1)] internal static bool HasValue(std.alp* self)
@@ -440,7 +440,7 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
     }
     internal static std.alp* InitEmpty(std.alp* self)
@@ -453,7 +453,7 @@ internal unsafe partial class Module1
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        ggq(unchecked((std.aji*)(void*)self), unchecked((std.aji*)(void*)_Other));
+        CopyConstructFrom(unchecked((std.aji*)(void*)self), unchecked((std.aji*)(void*)_Other));
         return self;
     }
     internal static std.md* InitEmpty(std.md* self)
@@ -472,7 +472,7 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
     }
     internal static void Release(std.alr* self)
@@ -480,7 +480,7 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
     }
     internal static std.aji* InitEmpty(std.aji* self)
@@ -494,7 +494,7 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
     }
     internal static zensalio_djinni.TaskInfo* GetPointer(std.als* self)
@@ -522,7 +522,7 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
     }
     internal static void Swap(std.alp* self, std.alp* _Other)
@@ -548,7 +548,7 @@ internal unsafe partial class Module1
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        ggu(unchecked((std.als*)(void*)self), unchecked((std.als*)(void*)_Other));
+        CopyConstructFrom(unchecked((std.als*)(void*)self), unchecked((std.als*)(void*)_Other));
         return self;
     }
     internal static std.mn* NodeValue(std.mw* self)
@@ -637,7 +637,7 @@ internal unsafe partial class Module1
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        ghv(unchecked((std.lm*)(void*)self), unchecked((std.adp*)(void*)_Other));
+        CopyConstructFrom(unchecked((std.lm*)(void*)self), unchecked((std.adp*)(void*)_Other));
         return self;
     }
     /// <summary>
@@ -669,31 +669,31 @@ internal unsafe partial class Module1
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        ghx(unchecked((std.aji*)(void*)self), unchecked((std.adp*)(void*)_Other));
+        CopyConstructFrom(unchecked((std.aji*)(void*)self), unchecked((std.adp*)(void*)_Other));
         return self;
     }
     internal static std.aln* CopyConstruct(std.aln* self, std.adg* _Other)
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        // The target is zeroed first. fvw then gets the source's pointer and control words.
-        fvw(unchecked((std.adp*)(void*)self), *(int*)_Other, *(int*)((IntPtr)_Other + 4));
+        // The target is zeroed first. ResetWeak then gets the source's pointer and control words.
+        ResetWeak(unchecked((std.adp*)(void*)self), *(int*)_Other, *(int*)((IntPtr)_Other + 4));
         return self;
     }
     internal static std.adg* ConstructFromWeak(std.adg* self, std.aln* _Other, [MarshalAs(UnmanagedType.U1)] bool _Throw)
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        // Zeroed first, then both weak words and _Throw go to giy.
-        giy(unchecked((std.adp*)(void*)self), *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
+        // Zeroed first, then both weak words and _Throw go to LockWeak.
+        LockWeak(unchecked((std.adp*)(void*)self), *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
         return self;
     }
     internal static std.zr* ConstructFromWeak(std.zr* self, std.agn* _Other, [MarshalAs(UnmanagedType.U1)] bool _Throw)
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        // Zeroed first, then both weak words and _Throw go to giz.
-        giz(unchecked((std.zu*)(void*)self), *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
+        // Zeroed first, then both weak words and _Throw go to LockWeak.
+        LockWeak(unchecked((std.zu*)(void*)self), *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
         return self;
     }
     internal static std.alp* Forward(std.alp* _Arg)
@@ -702,8 +702,8 @@ internal unsafe partial class Module1
     }
     internal static std.rb* FindKey(std.mg* self, std.rb* result, int* _Keyval)
     {
-        // gii fills result in place, and the same pointer is returned to the caller.
-        gii(unchecked((std.mm*)(void*)self), unchecked((std.qb*)(void*)result), _Keyval);
+        // FindNode fills result in place, and the same pointer is returned to the caller.
+        FindNode(unchecked((std.mm*)(void*)self), unchecked((std.qb*)(void*)result), _Keyval);
         return result;
     }
     internal static std.qt* InitAllocator(std.qt* self, std.qy* _Right)
@@ -814,7 +814,7 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
         *(int*)((IntPtr)self + 4) = (int)_Other_rep;
         *(int*)self = (int)_Other_ptr;
@@ -824,7 +824,7 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
         *(int*)((IntPtr)self + 4) = (int)_Other_rep;
         *(int*)self = (int)_Other_ptr;
@@ -890,15 +890,15 @@ internal unsafe partial class Module1
     }
     internal static void WeaklyConstruct(std.adp* self, std.adp* _Other)
     {
-        // Unlike CopyConstruct, self is not zeroed before fvw.
-        fvw(self, *(int*)_Other, *(int*)((IntPtr)_Other + 4));
+        // Unlike CopyConstruct, self is not zeroed before ResetWeak.
+        ResetWeak(self, *(int*)_Other, *(int*)((IntPtr)_Other + 4));
     }
     internal static void Reset(std.alm* self, titancpp.TitanNervTaskCallback* _Px, std._Ref_count_base* _Rx)
     {
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
         *(int*)((IntPtr)self + 4) = (int)_Rx;
         *(int*)self = (int)_Px;
@@ -916,7 +916,7 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
         *(int*)((IntPtr)self + 4) = (int)_Rx;
         *(int*)self = (int)_Px;
@@ -927,13 +927,13 @@ internal unsafe partial class Module1
     }
     internal static void ConstructFromWeak(std.adp* self, std.adp* _Other, [MarshalAs(UnmanagedType.U1)] bool _Throw)
     {
-        // self is not zeroed before giy.
-        giy(self, *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
+        // self is not zeroed before LockWeak.
+        LockWeak(self, *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
     }
     internal static void ConstructFromWeak(std.zu* self, std.zu* _Other, [MarshalAs(UnmanagedType.U1)] bool _Throw)
     {
-        // self is not zeroed before giz.
-        giz(self, *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
+        // self is not zeroed before LockWeak.
+        LockWeak(self, *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
     }
     internal static std.qk* InitAllocator(std.qk* self, std.qy* source)
     {
@@ -972,7 +972,7 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
         *(int*)((IntPtr)self + 4) = (int)_Other_rep;
         *(int*)self = (int)_Other_ptr;
@@ -982,7 +982,7 @@ internal unsafe partial class Module1
         uint refCount = (uint)(*(int*)((IntPtr)self + 4));
         if (refCount != 0)
         {
-            clz(refCount);
+            DecrementUseCount(refCount);
         }
         *(int*)((IntPtr)self + 4) = (int)_Other_rep;
         *(int*)self = (int)_Other_ptr;
@@ -993,8 +993,8 @@ internal unsafe partial class Module1
     }
     internal static std.qb* FindKey(std.mo* self, std.qb* result, int* _Keyval)
     {
-        // gga fills result in place, and the same pointer is returned.
-        gga(self, result, _Keyval);
+        // FindNode fills result in place, and the same pointer is returned.
+        FindNode(self, result, _Keyval);
         return result;
     }
     internal static std.qb* End(std.mo* self, std.qb* iterator)
