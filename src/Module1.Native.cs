@@ -32,7 +32,7 @@ internal unsafe partial class Module1
     }
     internal static void ReleaseWeak(std.adp* self)
     {
-        ReleaseWeak(unchecked((std.akq*)(void*)self));
+        ReleaseWeak((std.akq*)self);
     }
     /// <summary>
     /// Copy: the other block's use count goes up, then self's old block is released and self
@@ -49,28 +49,28 @@ internal unsafe partial class Module1
     }
     internal static void CopyConstructFrom(std.ln* self, std.adq* _Other)
     {
-        CopyConstructFrom(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
+        CopyConstructFrom((std.mq*)self, (std.mq*)_Other);
     }
     internal static void CopyConstructFrom(std.adq* self, std.adq* _Other)
     {
-        CopyConstructFrom(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
+        CopyConstructFrom((std.mq*)self, (std.mq*)_Other);
     }
     internal static void CopyConstructFrom(std.aji* self, std.aji* _Other)
     {
-        CopyConstructFrom(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
+        CopyConstructFrom((std.mq*)self, (std.mq*)_Other);
     }
     internal static void CopyConstructFrom(std.als* self, std.als* _Other)
     {
-        CopyConstructFrom(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
+        CopyConstructFrom((std.mq*)self, (std.mq*)_Other);
     }
     internal static void CopyConstructFrom(std.lm* self, std.adp* _Other)
     {
-        CopyConstructFrom(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
+        CopyConstructFrom((std.mq*)self, (std.mq*)_Other);
     }
     internal static void CopyConstructFrom(std.aji* self, std.adp* _Other)
     {
         // The copy then points at the nerv.NervTask part, 4 bytes in; null stays null.
-        CopyConstructFrom(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
+        CopyConstructFrom((std.mq*)self, (std.mq*)_Other);
         if (*(int*)self != 0)
         {
             *(int*)self += 4;
@@ -91,7 +91,7 @@ internal unsafe partial class Module1
     }
     internal static void ResetWeak(std.akq* self, titancpp.NervRequestBuilderImpl* _Ptr, std._Ref_count_base* _Rep)
     {
-        ResetWeak(unchecked((std.adp*)(void*)self), (int)_Ptr, (int)_Rep);
+        ResetWeak((std.adp*)self, (int)_Ptr, (int)_Rep);
     }
     /// <summary>
     /// Lock: while the use count is not 0 it goes up and self takes the pair. An expired block
@@ -117,11 +117,11 @@ internal unsafe partial class Module1
     }
     internal static void LockWeak(std.adp* self, int _Ptr, int _Rep, [MarshalAs(UnmanagedType.U1)] bool _Throw)
     {
-        LockWeak(unchecked((std.akq*)(void*)self), _Ptr, _Rep, _Throw);
+        LockWeak((std.akq*)self, _Ptr, _Rep, _Throw);
     }
     internal static void LockWeak(std.zu* self, int _Ptr, int _Rep, [MarshalAs(UnmanagedType.U1)] bool _Throw)
     {
-        LockWeak(unchecked((std.akq*)(void*)self), _Ptr, _Rep, _Throw);
+        LockWeak((std.akq*)self, _Ptr, _Rep, _Throw);
     }
     /// <summary>
     /// std::hash of an int: FNV-1a over its 4 bytes, low byte first.
@@ -161,7 +161,7 @@ internal unsafe partial class Module1
     }
     internal static void FindNode(std.mm* self, std.qb* result, int* _Keyval)
     {
-        FindNode(unchecked((std.mo*)(void*)self), result, _Keyval);
+        FindNode((std.mo*)self, result, _Keyval);
     }
     /// <summary>
     /// Copy-assign: self's nodes go, then right's are copied in list order into new nodes, each
@@ -173,7 +173,7 @@ internal unsafe partial class Module1
         for (int node = *(int*)head; node != head;)
         {
             int next = *(int*)node;
-            Release(unchecked((std.alk*)(void*)(node + 12)));
+            Release((std.alk*)(node + 12));
             free((void*)node);
             node = next;
         }
@@ -220,7 +220,7 @@ internal unsafe partial class Module1
     {
         // The key, then the pair as a copy (its use count goes up).
         *(int*)self = *(int*)_Other;
-        CopyConstruct(unchecked((std.me*)(void*)((IntPtr)self + 4)), unchecked((std.me*)(void*)((IntPtr)_Other + 4)));
+        CopyConstruct((std.me*)((IntPtr)self + 4), (std.me*)((IntPtr)_Other + 4));
     }
     internal static void delete(void* _Ptr, void* _Place)
     {

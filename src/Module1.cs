@@ -1,16 +1,12 @@
 using System;
 using System.Runtime.InteropServices;
-using System.Runtime.CompilerServices;
-using System.Security;
-#pragma warning disable CS0649
-#pragma warning disable CS0169
 
 internal unsafe partial class Module1
 {
     internal static std.mo* AssignHashTable(std.mo* self, std.mo* _Right)
     {
         // Assigning a table to itself returns at once without calling CopyAssign.
-        if ((IntPtr)self != (IntPtr)_Right)
+        if (self != _Right)
         {
             CopyAssign(self, _Right);
         }
@@ -32,7 +28,7 @@ internal unsafe partial class Module1
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        CopyConstructFrom(unchecked((std.mq*)(void*)self), unchecked((std.mq*)(void*)_Other));
+        CopyConstructFrom((std.mq*)self, (std.mq*)_Other);
         return self;
     }
     internal static void Swap(std.mq* self, std.mq* _Right)
@@ -57,14 +53,14 @@ internal unsafe partial class Module1
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        CopyConstructFrom(unchecked((std.ln*)(void*)self), unchecked((std.adq*)(void*)_Other));
+        CopyConstructFrom((std.ln*)self, (std.adq*)_Other);
         return self;
     }
     internal static std.ako* ConstructFromWeak(std.ako* self, std.akr* _Other, [MarshalAs(UnmanagedType.U1)] bool _Throw)
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        LockWeak(unchecked((std.akq*)(void*)self), *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
+        LockWeak((std.akq*)self, *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
         return self;
     }
     internal static void SwapPointers(bp_titancpp.NervCallback** _Left, bp_titancpp.NervCallback** _Right)
@@ -138,7 +134,7 @@ internal unsafe partial class Module1
         {
             // This runs after both words are stored, so ResetWeak sees the same pointer and control
             // block this owner now holds.
-            ResetWeak(unchecked((std.akq*)(void*)((IntPtr)_Px + 4)), _Px, _Rx);
+            ResetWeak((std.akq*)((IntPtr)_Px + 4), _Px, _Rx);
         }
     }
     internal static std.ako* Forward(std.ako* _Arg)
@@ -178,7 +174,7 @@ internal unsafe partial class Module1
     internal static void ReleaseWeak(std.akp* self)
     {
         // The weak pair is passed to ReleaseWeak through the akq view of the same two words.
-        ReleaseWeak(unchecked((std.akq*)(void*)self));
+        ReleaseWeak((std.akq*)self);
     }
     internal static std.akp* InitEmpty(std.akp* self)
     {
@@ -188,7 +184,7 @@ internal unsafe partial class Module1
     }
     internal static void ReleaseWeak(std.akr* self)
     {
-        ReleaseWeak(unchecked((std.akq*)(void*)self));
+        ReleaseWeak((std.akq*)self);
     }
     internal static std.akr* InitEmpty(std.akr* self)
     {
@@ -203,7 +199,7 @@ internal unsafe partial class Module1
     {
         if (_Ptr != null)
         {
-            ResetWeak(unchecked((std.akq*)(void*)((IntPtr)_Ptr + 4)), _Ptr, _Refptr);
+            ResetWeak((std.akq*)((IntPtr)_Ptr + 4), _Ptr, _Refptr);
         }
     }
     internal static std.mn* ForwardNode(std.mn* _Arg)
@@ -253,7 +249,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void SetWeakThis(titancpp.NervRequestBuilderImpl* _Ptr, std.akp* _Es, std._Ref_count_base* _Refptr)
     {
-        ResetWeak(unchecked((std.akq*)(void*)_Es), _Ptr, _Refptr);
+        ResetWeak((std.akq*)_Es, _Ptr, _Refptr);
     }
     internal static std.adh* Forward(std.adh* _Arg)
     {
@@ -286,7 +282,7 @@ internal unsafe partial class Module1
         {
             if (!constructed)
             {
-                delete(node, (void*)_Ptr);
+                delete(node, _Ptr);
             }
         }
     }
@@ -309,7 +305,7 @@ internal unsafe partial class Module1
         {
             if (!constructed)
             {
-                delete(node, (void*)_Ptr);
+                delete(node, _Ptr);
             }
         }
     }
@@ -332,7 +328,7 @@ internal unsafe partial class Module1
         {
             if (!constructed)
             {
-                delete(node, (void*)_Ptr);
+                delete(node, _Ptr);
             }
         }
     }
@@ -367,29 +363,20 @@ internal unsafe partial class Module1
     internal static void ReleaseWeak(std.aln* self)
     {
         // The weak pair is passed to ReleaseWeak through the adp view of the same two words.
-        ReleaseWeak(unchecked((std.adp*)(void*)self));
+        ReleaseWeak((std.adp*)self);
     }
     [return: MarshalAs(UnmanagedType.U1)] internal static bool HasValue(std.adg* self)
     {
-        int result;
         // True exactly when the pointer word is non-zero. The control word is not looked at.
-        if (*(int*)self == 0)
-        {
-            result = 0;
-        }
-        else
-        {
-            result = 1;
-        }
-        return (byte)result != 0;
+        return *(int*)self != 0;
     }
     internal static titancpp.NervTaskImpl* GetPointer(std.adg* self)
     {
-        return unchecked((titancpp.NervTaskImpl*)(void*)(IntPtr)(*(int*)self));
+        return (titancpp.NervTaskImpl*)(*(int*)self);
     }
     internal static void ReleaseWeak(std.ajf* self)
     {
-        ReleaseWeak(unchecked((std.adp*)(void*)self));
+        ReleaseWeak((std.adp*)self);
     }
     internal static std.ajf* InitEmpty(std.ajf* self)
     {
@@ -402,12 +389,12 @@ internal unsafe partial class Module1
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
         // The target is zeroed before CopyConstructFrom, as in the other copies.
-        CopyConstructFrom(unchecked((std.adq*)(void*)self), unchecked((std.adq*)(void*)_Other));
+        CopyConstructFrom((std.adq*)self, (std.adq*)_Other);
         return self;
     }
     internal static bp_titancpp.NervCallback* GetPointer(std.me* self)
     {
-        return unchecked((bp_titancpp.NervCallback*)(void*)(IntPtr)(*(int*)self));
+        return (bp_titancpp.NervCallback*)(*(int*)self);
     }
     internal static void Release(std.alo* self)
     {
@@ -419,21 +406,12 @@ internal unsafe partial class Module1
     }
     [return: MarshalAs(UnmanagedType.U1)] internal static bool HasValue(std.alp* self)
     {
-        int result;
         // Same test as the adg overload: a non-zero pointer word means a value is held.
-        if (*(int*)self == 0)
-        {
-            result = 0;
-        }
-        else
-        {
-            result = 1;
-        }
-        return (byte)result != 0;
+        return *(int*)self != 0;
     }
     internal static zensalio_djinni.TaskInfo* GetPointer(std.alp* self)
     {
-        return unchecked((zensalio_djinni.TaskInfo*)(void*)(IntPtr)(*(int*)self));
+        return (zensalio_djinni.TaskInfo*)(*(int*)self);
     }
     internal static void Release(std.alp* self)
     {
@@ -453,7 +431,7 @@ internal unsafe partial class Module1
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        CopyConstructFrom(unchecked((std.aji*)(void*)self), unchecked((std.aji*)(void*)_Other));
+        CopyConstructFrom((std.aji*)self, (std.aji*)_Other);
         return self;
     }
     internal static std.md* InitEmpty(std.md* self)
@@ -465,7 +443,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)] internal static bool IsEmpty(std.de* self)
     {
         // Empty means the word at offset 16 is zero.
-        return (byte)(*(int*)((IntPtr)self + 16) == 0 ? 1 : 0) != 0;
+        return *(int*)((IntPtr)self + 16) == 0;
     }
     internal static void Release(std.alq* self)
     {
@@ -499,7 +477,7 @@ internal unsafe partial class Module1
     }
     internal static zensalio_djinni.TaskInfo* GetPointer(std.als* self)
     {
-        return unchecked((zensalio_djinni.TaskInfo*)(void*)(IntPtr)(*(int*)self));
+        return (zensalio_djinni.TaskInfo*)(*(int*)self);
     }
     internal static std.als* InitEmpty(std.als* self)
     {
@@ -509,7 +487,7 @@ internal unsafe partial class Module1
     }
     internal static titancpp.NervTaskImpl* GetPointer(std.adp* self)
     {
-        return unchecked((titancpp.NervTaskImpl*)(void*)(IntPtr)(*(int*)self));
+        return (titancpp.NervTaskImpl*)(*(int*)self);
     }
     internal static std.aln* InitEmpty(std.aln* self)
     {
@@ -548,7 +526,7 @@ internal unsafe partial class Module1
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        CopyConstructFrom(unchecked((std.als*)(void*)self), unchecked((std.als*)(void*)_Other));
+        CopyConstructFrom((std.als*)self, (std.als*)_Other);
         return self;
     }
     internal static std.mn* NodeValue(std.mw* self)
@@ -637,7 +615,7 @@ internal unsafe partial class Module1
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        CopyConstructFrom(unchecked((std.lm*)(void*)self), unchecked((std.adp*)(void*)_Other));
+        CopyConstructFrom((std.lm*)self, (std.adp*)_Other);
         return self;
     }
     /// <summary>
@@ -669,7 +647,7 @@ internal unsafe partial class Module1
     {
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
-        CopyConstructFrom(unchecked((std.aji*)(void*)self), unchecked((std.adp*)(void*)_Other));
+        CopyConstructFrom((std.aji*)self, (std.adp*)_Other);
         return self;
     }
     internal static std.aln* CopyConstruct(std.aln* self, std.adg* _Other)
@@ -677,7 +655,7 @@ internal unsafe partial class Module1
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
         // The target is zeroed first. ResetWeak then gets the source's pointer and control words.
-        ResetWeak(unchecked((std.adp*)(void*)self), *(int*)_Other, *(int*)((IntPtr)_Other + 4));
+        ResetWeak((std.adp*)self, *(int*)_Other, *(int*)((IntPtr)_Other + 4));
         return self;
     }
     internal static std.adg* ConstructFromWeak(std.adg* self, std.aln* _Other, [MarshalAs(UnmanagedType.U1)] bool _Throw)
@@ -685,7 +663,7 @@ internal unsafe partial class Module1
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
         // Zeroed first, then both weak words and _Throw go to LockWeak.
-        LockWeak(unchecked((std.adp*)(void*)self), *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
+        LockWeak((std.adp*)self, *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
         return self;
     }
     internal static std.zr* ConstructFromWeak(std.zr* self, std.agn* _Other, [MarshalAs(UnmanagedType.U1)] bool _Throw)
@@ -693,7 +671,7 @@ internal unsafe partial class Module1
         *(int*)self = 0;
         *(int*)((IntPtr)self + 4) = 0;
         // Zeroed first, then both weak words and _Throw go to LockWeak.
-        LockWeak(unchecked((std.zu*)(void*)self), *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
+        LockWeak((std.zu*)self, *(int*)_Other, *(int*)((IntPtr)_Other + 4), _Throw);
         return self;
     }
     internal static std.alp* Forward(std.alp* _Arg)
@@ -703,7 +681,7 @@ internal unsafe partial class Module1
     internal static std.rb* FindKey(std.mg* self, std.rb* result, int* _Keyval)
     {
         // FindNode fills result in place, and the same pointer is returned to the caller.
-        FindNode(unchecked((std.mm*)(void*)self), unchecked((std.qb*)(void*)result), _Keyval);
+        FindNode((std.mm*)self, (std.qb*)result, _Keyval);
         return result;
     }
     internal static std.qt* InitAllocator(std.qt* self, std.qy* _Right)
@@ -989,7 +967,7 @@ internal unsafe partial class Module1
     }
     internal static nerv.NervTask* GetPointer(std.ahi* self)
     {
-        return unchecked((nerv.NervTask*)(void*)(IntPtr)(*(int*)self));
+        return (nerv.NervTask*)(*(int*)self);
     }
     internal static std.qb* FindKey(std.mo* self, std.qb* result, int* _Keyval)
     {
@@ -1001,12 +979,12 @@ internal unsafe partial class Module1
     {
         // The mt view starts at offset 4 of the table, so this gives the same end as the overload
         // taking an mw iterator.
-        End(unchecked((std.mt*)(void*)((IntPtr)self + 4)), iterator);
+        End((std.mt*)((IntPtr)self + 4), iterator);
         return iterator;
     }
     internal static nerv.NervTask* GetPointer(std.aji* self)
     {
-        return unchecked((nerv.NervTask*)(void*)(IntPtr)(*(int*)self));
+        return (nerv.NervTask*)(*(int*)self);
     }
     internal static std.qb* End(std.mt* self, std.qb* iterator)
     {
