@@ -1,4 +1,4 @@
-// The library's one short example: each job of shared/jobs.md once, on the integer keys given as
+// The library's one short example: each group of helpers once, on the integer keys given as
 // arguments, with memory from the heap stand-in; each line shows what Module1 returned.
 using System;
 using System.Linq;
@@ -50,16 +50,16 @@ static unsafe class Program
         Module1.Swap((std.me*)&moved, (std.me*)&swapped);
         bool handedOver = (int)Module1.GetPointer((std.me*)Module1.Forward((std.alp*)&swapped)) == task && moved == 0;
         Module1.Reset((std.alq*)&swapped, null, null);
-        Console.WriteLine($"1 owning pairs: copy {afterCopy}; move leaves the source empty: {!Module1.HasValue((std.alp*)&copy)}; " +
+        Console.WriteLine($"owning pairs: copy {afterCopy}; move leaves the source empty: {!Module1.HasValue((std.alp*)&copy)}; " +
             $"swap hands the task over: {handedOver}; reset {Counts(block)}");
 
         Module1.CopyConstruct((std.ahi*)&view, (std.adg*)&owner);
-        Console.WriteLine($"2 NervTask part: {(int)Module1.GetPointer((std.ahi*)&view) - task} bytes into the task, {Counts(block)}");
-        Console.WriteLine($"9 task state: {(int)Module1.GetState((titancpp.NervTaskImpl*)task)}");
+        Console.WriteLine($"NervTask part: {(int)Module1.GetPointer((std.ahi*)&view) - task} bytes into the task, {Counts(block)}");
+        Console.WriteLine($"task state: {(int)Module1.GetState((titancpp.NervTaskImpl*)task)}");
 
         Module1.CopyConstruct((std.aln*)&weak, (std.adg*)&owner);
         Module1.ConstructFromWeak((std.adg*)&locked, (std.aln*)&weak, false);
-        Console.WriteLine($"4 weak pair: lock while the owner lives holds the task: {locked == owner}, {Counts(block)}");
+        Console.WriteLine($"weak pair: lock while the owner lives holds the task: {locked == owner}, {Counts(block)}");
         Module1.Release((std.alp*)&locked);
         Module1.Release((std.alp*)&view);
         Module1.Release((std.alp*)&owner);
@@ -70,13 +70,13 @@ static unsafe class Program
         catch (InvalidOperationException e) { message = e.Message; }
         string expired = $"{Counts(block)}, lock of it gives an empty pair: {locked == 0}, with _Throw: {message}";
         Module1.ReleaseWeak((std.aln*)&weak);
-        Console.WriteLine($"3 last owner gone: task back to the heap: {Alloc(280) == task}; {expired}; block back after the last weak: {Alloc(12) == block}");
+        Console.WriteLine($"last owner gone: task back to the heap: {Alloc(280) == task}; {expired}; block back after the last weak: {Alloc(12) == block}");
 
         int stored = Block(0, 24), builder = (int)Module1.GetStoredObject((std.aks*)stored);
         *(long*)(builder + 4) = 0;
         Module1.ResetAndEnableShared((std.ako*)&owner, (titancpp.NervRequestBuilderImpl*)builder, (std._Ref_count_base*)stored);
-        Console.WriteLine($"5 builder: its slot at +4 holds its owner: {*(long*)(builder + 4) == owner}, {Counts(stored)}");
-        Console.WriteLine($"6 stored object: {builder - stored} bytes into its block");
+        Console.WriteLine($"builder: its slot at +4 holds its owner: {*(long*)(builder + 4) == owner}, {Counts(stored)}");
+        Console.WriteLine($"stored object: {builder - stored} bytes into its block");
 
         std.mo* source = Table(4, keys), target = Table(2, new[] { keys.Sum() });
         Module1.AssignHashTable(target, source);
@@ -89,27 +89,27 @@ static unsafe class Program
             finds += found == *(int*)Module1.End(target, (std.qb*)&end) ? $" {key}: End;"
                 : $" {key}: node of key {*(int*)Module1.NodeValue((std.qb*)&found)}, not the source's: {found != inSource};";
         }
-        Console.WriteLine("7 hash table copy:" + finds);
+        Console.WriteLine("hash table copy:" + finds);
 
         int value = Alloc(12), node = Alloc(12);
         (*(int*)value, *(long*)(value + 4)) = (keys[0], owner);
         Module1.ConstructNode(Module1.InitAllocator((std.qt*)null, (std.qy*)null), (std.mn*)node, (std.mn*)value);
-        Console.WriteLine($"8 node value: key {*(int*)node}, builder's {Counts(stored)}");
+        Console.WriteLine($"node value: key {*(int*)node}, builder's {Counts(stored)}");
 
         int text = Alloc(24), empty = Alloc(24);
         (*(int*)(text + 16), *(int*)(empty + 16)) = (keys[0].ToString().Length, 0);
-        Console.WriteLine($"10 IsEmpty: \"\" {Module1.IsEmpty((std.de*)empty)}, \"{keys[0]}\" {Module1.IsEmpty((std.de*)text)}");
+        Console.WriteLine($"IsEmpty: \"\" {Module1.IsEmpty((std.de*)empty)}, \"{keys[0]}\" {Module1.IsEmpty((std.de*)text)}");
 
         int array = Alloc(12);
         *(int*)array = Alloc((uint)keys.Length * 4);
         for (int i = 0; i < keys.Length; i++)
             *(int*)(*(int*)array + i * 4) = keys[i];
-        Console.WriteLine("11 ElementAt: " + string.Join(" ", keys.Select((_, i) => *(int*)Module1.ElementAt((std.qg*)array, (uint)i))));
+        Console.WriteLine("ElementAt: " + string.Join(" ", keys.Select((_, i) => *(int*)Module1.ElementAt((std.qg*)array, (uint)i))));
 
         int reference = 0, bound = 0, key0 = Alloc(4);
         *(int*)key0 = keys[0];
         Module1.StorePointer((std.alz*)&reference, Module1.Forward((int*)key0));
         Module1.BindTarget((std.alz*)&bound, (int*)key0);
-        Console.WriteLine($"12 key reference: {*(int*)reference}, bound {*(int*)bound}");
+        Console.WriteLine($"key reference: {*(int*)reference}, bound {*(int*)bound}");
     }
 }

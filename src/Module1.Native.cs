@@ -4,9 +4,9 @@ using System.Threading;
 
 internal unsafe partial class Module1
 {
-    // The functions that src/Module1.cs calls. A control block holds at +0 an object kept apart
-    // from it (0 when the object is stored in the block), at +4 the use count and at +8 the weak
-    // count; the owners together hold one weak reference.
+    // Count blocks, weak pairs, the table's find and copy-assign, and value copy. A control block
+    // holds at +0 an object kept apart from it (0 when the object is stored in the block), at +4
+    // the use count and at +8 the weak count; the owners together hold one weak reference.
     internal static void DecrementUseCount(uint block)
     {
         if (Interlocked.Decrement(ref *(int*)((int)block + 4)) == 0)
